@@ -1,0 +1,2 @@
+public class AI_Script : AI_Car<AI_Script> {
+}

@@ -1,0 +1,2 @@
+public class AI_Script1 : AI_Car<AI_Script1> {
+}
