@@ -33,7 +33,7 @@ public class checkPoints : MonoBehaviour {
         		visualAid();
 			} else if (transform != playerTransform.GetComponent<MyCar>().checkPointArray[MyCar.currentCheckpoint].transform) {
 				collide = false;
-	        	MyCar.currentCheckpoint = UnityBuiltins.parseInt(transform.name);
+	        	MyCar.currentCheckpoint = UnityBuiltins.parseInt(transform.name) % (playerTransform.GetComponent<MyCar>().checkPointArray).Length;
 	        }
 		}
 		/////////POSITION//////////
