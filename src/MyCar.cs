@@ -612,6 +612,7 @@ public class MyCar : MonoBehaviour
 				AICar3.stopCar();
 				AICar4.stopCar();
 				Speedo.game = true;
+				miniCamer.Destroy();
 				GUI.skin = resetSkin;
 				GUI.Box(new Rect((float)0, (float)0, (float)1024, (float)768), string.Empty);
 				GUI.skin = finishSkin;
