@@ -65,13 +65,14 @@ namespace UnityEngine
 			return new Rect(a.x, a.y, b.x - a.x, b.y - a.y);
 		}
 
-		static void Record(string kind, Rect position, string content)
+		static Drawn Record(string kind, Rect position, string content)
 		{
 			Drawn d = new Drawn();
 			d.kind = kind;
 			d.rect = OnScreen(position);
 			d.content = content;
 			Engine.drawn.Add(d);
+			return d;
 		}
 
 		static string NameOf(Texture image)
@@ -82,8 +83,7 @@ namespace UnityEngine
 		/// <summary>True when the touch lies in the control and no control drawn before has taken it.</summary>
 		static bool Take(string kind, Rect position, string content)
 		{
-			Record(kind, position, content);
-			Rect r = OnScreen(position);
+			Rect r = Record(kind, position, content).rect;
 			Vector2 p = Engine.touchPoint;
 			if (used || !(Engine.touchHeld || Engine.touchEnded) || p.x < r.x || p.y < r.y || p.x >= r.x + r.width || p.y >= r.y + r.height)
 				return false;
