@@ -8,7 +8,7 @@ using Xunit;
 public class GameTests
 {
 	const string Race = "click 800 650", Garage = "click 850 290", Tracks = "click 850 400", Settings = "click 850 510", Menu = "click 850 180";
-	const string Next = "click 700 420", Previous = "click 100 420", Unlock = "click 150 600", Yes = "click 300 425", No = "click 500 425", Cancel = "click 400 475";
+	const string Next = "click 700 420", Unlock = "click 150 600", Yes = "click 300 425", No = "click 500 425", Cancel = "click 400 475";
 	const string LapUp = "click 720 550", LapDown = "click 665 550", NextTrack = "click 720 420", SelectTrack = "click 850 660";
 	const string MusicDown = "click 160 535", FxDown = "click 160 610", FxUp = "click 645 610", Automatic = "click 280 285", Manual = "click 600 285";
 	const string Accelerate = "hold 930 650", Pause = "click 30 480", Resume = "click 510 420", Brake = "hold 80 670", Reset = "click 990 480";
