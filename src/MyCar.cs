@@ -785,6 +785,9 @@ public class MyCar : MonoBehaviour
 		yield return new WaitForSeconds((float)2);
 		gameFinished = true;
 		rigidbody.velocity = Vector3.zero;
+		// The finish screen draws no throttle or brake, so nothing else would take the throttle off.
+		Auto = false;
+		Value = (float)0;
 		// The reward depends on where the player's time lands after sorting: 1500 coins, plus a
 		// win and the trophy, for first place, 700 for second, 500 for third, and 200 otherwise.
 		if (object.Equals(finishedTime, positionArray[0]))

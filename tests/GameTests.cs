@@ -289,6 +289,7 @@ public class GameTests
 		Assert.Contains("Desert Track is UnLocked", look);
 		Assert.Equal(1500, Pref("Toatal Coins"));
 		Assert.Equal(1, Pref("Race Wins"));
+		Assert.Contains("car speed 0.0 drag 0.00 torque 0.0", look);
 		Assert.Equal(0f, GameObject.Find("FrontLeftWheel 1").GetComponent<WheelCollider>().motorTorque);
 		Assert.Null(GameObject.Find("MiniCamera"));
 		Assert.Equal(0, Pref("2ndTrack"));
