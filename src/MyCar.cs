@@ -748,7 +748,7 @@ public class MyCar : MonoBehaviour
 		}
 		if (AI_Script2.RaceFinishTime != (float)0)
 		{
-			if (AI_Script2.RaceFinishTime == (float)finishedTime)
+			if (AI_Script2.RaceFinishTime == (float)finishedTime || AI_Script2.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script2.RaceFinishTime == AI_Script1.RaceFinishTime)
 			{
 				AI_Script2.RaceFinishTime += 0.07f;
 			}
@@ -760,7 +760,7 @@ public class MyCar : MonoBehaviour
 		}
 		if (AI_Script3.RaceFinishTime != (float)0)
 		{
-			if (AI_Script3.RaceFinishTime == (float)finishedTime)
+			if (AI_Script3.RaceFinishTime == (float)finishedTime || AI_Script3.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script1.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script2.RaceFinishTime)
 			{
 				AI_Script3.RaceFinishTime += 0.08f;
 			}

@@ -310,6 +310,20 @@ public class GameTests
 	}
 
 	[Fact]
+	public void OpponentsFinishingInTheSameFrameAreBothRanked_AndThirdPaysFiveHundred()
+	{
+		Drive();
+		GameObject line = GameObject.Find("FinishLine");
+		Engine.Send(line, "OnTriggerEnter", GameObject.Find("AI Car 3").GetComponent<Collider>());
+		Engine.Send(line, "OnTriggerEnter", GameObject.Find("AI Car 4").GetComponent<Collider>());
+		string look = Play("wait 1", "enter \"Player Car\" FinishLine", "wait 2.1");
+		Assert.Contains("Label 120,192 500x200 Omar", look);
+		Assert.Contains("Label 120,257 500x200 Nell", look);
+		Assert.Contains("Label 120,326 500x200 Player", look);
+		Assert.Equal(500, Pref("Toatal Coins"));
+	}
+
+	[Fact]
 	public void ReplayStartsTheSameTrackAfresh()
 	{
 		PlayerPrefs.SetInt("NumberofLap", 2);
