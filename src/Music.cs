@@ -121,7 +121,8 @@ public virtual void  addCarSoundVolume(){
 	}
 
 public virtual void playSkiddingSound(){
-		skidSound= (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		if(skidSound == null)
+			skidSound= (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		skidSound.clip = skidSoundClip;
 		skidSound.volume = 0.05f;
 		skidSound.pitch = 0.65f;

@@ -199,8 +199,11 @@ public class GameTests
 		Assert.Contains("sound skidSoundClip volume 0.05 pitch 0.65", look);
 		Assert.Contains("drag 4.00 torque -142.9", look);
 		Assert.Single(GameObject.Find("Sound").GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "skidSoundClip");
+		AudioSource skid = Array.Find(GameObject.Find("Sound").GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "skidSoundClip");
+		// The clip has ended; the next skid plays it again from the same source.
+		skid.isPlaying = false;
 		Play("release", Brake, "wait 0.1");
-		Assert.Equal(2, Array.FindAll(GameObject.Find("Sound").GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "skidSoundClip").Length);
+		Assert.True(skid.isPlaying);
 	}
 
 	[Fact]
