@@ -360,7 +360,7 @@ public class SettingsButton : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width/2 - 100, 350, 200, 50), "Sound");
 		
 		slideValue = GUI.HorizontalSlider(new Rect((Screen.width / 2) - 185, 170, 300, 30), slideValue, 0.0f, 100.0f);
-		if(GUI.RepeatButton(new Rect(90, 165, 48, 36), "+")){
+		if(GUI.RepeatButton(new Rect((Screen.width / 2) + 125, 165, 48, 36), "+")){
 			
 			if(slideValue < 100)
 				slideValue ++;
