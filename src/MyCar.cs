@@ -272,10 +272,9 @@ public class MyCar : MonoBehaviour
 		MyCar.currentLap = 0;
 		MyCar.currentCheckpoint = 0;
 		MyCar.carPositionIndicator = 0;
-		// These are quaternion components, not Euler angles. resetCar passes them back into
-		// Quaternion.Euler as they are.
-		_originalRotX = transform.rotation.x;
-		_originalRotZ = transform.rotation.z;
+		// Euler angles in degrees, which resetCar passes back into Quaternion.Euler.
+		_originalRotX = transform.rotation.eulerAngles.x;
+		_originalRotZ = transform.rotation.eulerAngles.z;
 		_originalPosX = transform.position.x;
 		_originalPosY = transform.position.y;
 		_originalPosZ = transform.position.z;
@@ -708,7 +707,7 @@ public class MyCar : MonoBehaviour
 				yield break;
 			}
 		}
-		transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, transform.rotation.y, _originalRotZ));
+		transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, transform.rotation.eulerAngles.y, _originalRotZ));
 	}
 
 	public virtual IEnumerator StopCar()

@@ -130,6 +130,24 @@ namespace UnityEngine
 			return AngleAxis(euler.y, Vector3.up) * AngleAxis(euler.x, new Vector3(1, 0, 0)) * AngleAxis(euler.z, Vector3.forward);
 		}
 
+		/// <summary>The degrees, each in 0..360, that Euler turns back into this rotation.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Vector3 right = this * new Vector3(1, 0, 0);
+				Vector3 up = this * Vector3.up;
+				Vector3 ahead = this * Vector3.forward;
+				double x = Math.Asin(Math.Max(-1, Math.Min(1, -ahead.y)));
+				return new Vector3(Degrees(x), Degrees(Math.Atan2(ahead.x, ahead.z)), Degrees(Math.Atan2(right.y, up.y)));
+			}
+		}
+
+		static float Degrees(double radians)
+		{
+			return (float)((radians * 180 / Math.PI + 360) % 360);
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
