@@ -198,8 +198,7 @@ public class GameTests
 		string look = Play("speed 20", Brake, "wait 0.5");
 		Assert.Contains("sound skidSoundClip volume 0.05 pitch 0.65", look);
 		Assert.Contains("drag 4.00 torque -142.9", look);
-		Assert.Single(GameObject.Find("Sound").GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "skidSoundClip");
-		AudioSource skid = Array.Find(GameObject.Find("Sound").GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "skidSoundClip");
+		AudioSource skid = Assert.Single(GameObject.Find("Sound").GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == "skidSoundClip");
 		// The clip has ended; the next skid plays it again from the same source.
 		skid.isPlaying = false;
 		Play("release", Brake, "wait 0.1");
