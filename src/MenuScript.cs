@@ -459,7 +459,7 @@ public virtual void UpdateCarBrakes(){
     updateBtnsVisible();
 }
 
-public virtual IEnumerator IEnumerator() {
+public virtual IEnumerator startIndicator() {
     Handheld.SetActivityIndicatorStyle( AndroidActivityIndicatorStyle.Small);
     Handheld.StartActivityIndicator();
     yield return new WaitForSeconds(0f);

@@ -937,7 +937,7 @@ public class MyCar : MonoBehaviour
 		transform.position = new Vector3(checkPoints.playerTransform.position.x, checkPoints.playerTransform.position.y, checkPoints.playerTransform.position.z);
 	}
 
-	public virtual System.Collections.IEnumerator IEnumerator()
+	public virtual IEnumerator loadLevelWithIndicator()
 	{
 		// Shows the loading spinner, then loads scene index 0 after a zero-length wait.
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);

@@ -344,7 +344,7 @@ public class SettingsButton : MonoBehaviour {
 	}
 	
 	
-	public IEnumerator IEnumerator(){
+	public IEnumerator loadLevelWithIndicator(){
 		
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
 		Handheld.StartActivityIndicator();
