@@ -34,7 +34,7 @@ public int selGridInt=1;
 private bool bol=false;
 private bool showWarning = false;
 private bool showConfirmation =false;
-private object counter;
+private int counter;
 private int Lapcounter=3;
 int requiredPoints=0;
 
@@ -50,13 +50,11 @@ public void Start(){
 	showWarning = false;
 	showConfirmation =false;
 
-	GameObject go = null;
 	if(GOLocationSpot==null) 
 		GOLocationSpot=this.transform;
 	
-	foreach (GameObject vehi in GOList)
+	foreach (GameObject go in GOList)
 	{
-		go = vehi;
 		go.transform.position=GOLocationSpot.position;
 		go.SetActive(false);
 		 
@@ -129,7 +127,7 @@ public void OnGUI(){
 			
 	DisplayGarage();
 
-	if(!object.Equals(counter, 5))
+	if(counter != 5)
 	{
 		GUI.skin=btnSkin;
 		if(!showConfirmation && !showWarning && GUI.Button(new Rect(scale.x+675, scale.y+390, 54, 64), ""))
@@ -138,7 +136,7 @@ public void OnGUI(){
 			myFxSound.SendMessage("buttonPressed_SetCar");
 		}
 	}
-	if(!object.Equals(counter, 0))
+	if(counter != 0)
 	{
 		
 		GUI.skin=btnSkin2;
@@ -172,7 +170,7 @@ public void DisplayGarage()
 	}
 	
 	
-	if(object.Equals(counter, 0))
+	if(counter == 0)
 	{
 		
 		GUI.Label(new Rect(scale.x+330,scale.y+152,200,100),"Bullet",style);
@@ -186,7 +184,7 @@ public void DisplayGarage()
 	}
 		
 	}
-	else if(object.Equals(counter, 1))
+	else if(counter == 1)
 	{
 		GUI.Label(new Rect(scale.x+345,scale.y+152,200,100),"Blaze",style);
 		GUI.Label(new Rect(scale.x+625,scale.y+530,50,50),"Yes");
@@ -206,7 +204,7 @@ public void DisplayGarage()
 GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required");
 		}
 	}
-	else if(object.Equals(counter, 2))
+	else if(counter == 2)
 	{
 		GUI.Label(new Rect(scale.x+300,scale.y+152,250,100),"Stealth",style);
 		GUI.Label(new Rect(scale.x+625,scale.y+530,50,50),"Yes");
@@ -226,7 +224,7 @@ GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required")
 GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required");
 		}
 	}
-	else if(object.Equals(counter, 3))
+	else if(counter == 3)
 	{
 		GUI.Label(new Rect(scale.x+295,scale.y+152,250,100),"Sunstorm",style);
 		GUI.Label(new Rect(scale.x+625,scale.y+530,50,50),"Yes");
@@ -246,7 +244,7 @@ GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required")
 GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required");
 		}
 	}
-	else if(object.Equals(counter, 4))
+	else if(counter == 4)
 	{
 		GUI.Label(new Rect(scale.x+310,scale.y+152,300,100),"Tsunami",style);
 		GUI.Label(new Rect(scale.x+625,scale.y+530,50,50),"Yes");
@@ -268,7 +266,7 @@ GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required")
 			
 		}
 	}
-	else if(object.Equals(counter, 5))
+	else if(counter == 5)
 	{
 		GUI.Label(new Rect(scale.x+340,scale.y+152,300,100),"Vice",style);
 		GUI.Label(new Rect(scale.x+625,scale.y+530,50,50),"Yes");
@@ -329,7 +327,7 @@ GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required")
 		
 		
 		myFxSound.SendMessage("buttonPressed_Select");
-		PlayerPrefs.SetInt("CarNumber",(int)counter);
+		PlayerPrefs.SetInt("CarNumber",counter);
 		Loading.levelName="MainMenu";
 		Application.LoadLevel("Loading");	
 		
@@ -390,12 +388,11 @@ GUI.Label(new Rect(10,230,300,100),requiredPoints.ToString()+" Points Required")
 	
 	public void unLockCars()
 	{
-	object IDSwitch = counter;
-	if(object.Equals(IDSwitch, 1)) PlayerPrefs.SetInt("AvailableCar1",1);
-	else if(object.Equals(IDSwitch, 2)) PlayerPrefs.SetInt("AvailableCar2",1);
-	else if(object.Equals(IDSwitch, 3)) PlayerPrefs.SetInt("AvailableCar3",1);
-	else if(object.Equals(IDSwitch, 4)) PlayerPrefs.SetInt("AvailableCar4",1);
-	else if(object.Equals(IDSwitch, 5)) PlayerPrefs.SetInt("AvailableCar5",1);
+	if(counter == 1) PlayerPrefs.SetInt("AvailableCar1",1);
+	else if(counter == 2) PlayerPrefs.SetInt("AvailableCar2",1);
+	else if(counter == 3) PlayerPrefs.SetInt("AvailableCar3",1);
+	else if(counter == 4) PlayerPrefs.SetInt("AvailableCar4",1);
+	else if(counter == 5) PlayerPrefs.SetInt("AvailableCar5",1);
 		
 	}
 }
