@@ -260,11 +260,11 @@ public class MyCar : MonoBehaviour
 		MyCar.gamePause = false;
 		if (PlayerPrefs.GetInt("CarNumber") == 3 || PlayerPrefs.GetInt("CarNumber") == 4 || PlayerPrefs.GetInt("CarNumber") == 5)
 		{
-			SkiddingScript.skidAt = (float)20;
+			SkiddingScript.skidAt = 20;
 		}
 		else
 		{
-			SkiddingScript.skidAt = (float)20;
+			SkiddingScript.skidAt = 20;
 		}
 		setCenterOfMass();
 		Handheld.StopActivityIndicator();
@@ -331,7 +331,7 @@ public class MyCar : MonoBehaviour
 		}
 		myMusic.SendMessage("adjustVolume");
 		// The stored quality value is used directly as the shadow distance.
-		QualitySettings.shadowDistance = (float)PlayerPrefs.GetInt("Quality Settings");
+		QualitySettings.shadowDistance = PlayerPrefs.GetInt("Quality Settings");
 	}
 
 	public virtual void Update()
@@ -347,7 +347,7 @@ public class MyCar : MonoBehaviour
 		{
 			// The text shows 0 to 3, then "Go!" at 4. At 5 the race starts and the pitch is reset
 			// so the engine sound starts from idle.
-			time = (int)(Time.time - (float)startTime);
+			time = (int)(Time.time - startTime);
 			Text.text = time.ToString();
 			if (time == 4)
 			{
@@ -365,13 +365,13 @@ public class MyCar : MonoBehaviour
 		{
 			if (Auto)
 			{
-				Value = (float)1;
+				Value = 1;
 			}
 			if (!gameFinished)
 			{
 				// A negative dot product means the car faces more than 90 degrees away from the
 				// direction of the checkpoint it is heading for.
-				if (Vector3.Dot(checkPointArray[MyCar.currentCheckpoint].transform.forward, myCar.transform.forward) < (float)0)
+				if (Vector3.Dot(checkPointArray[MyCar.currentCheckpoint].transform.forward, myCar.transform.forward) < 0)
 				{
 					wrongWay = true;
 					Alert.text = "Wrong Way";
@@ -384,7 +384,7 @@ public class MyCar : MonoBehaviour
 			}
 			// Seconds since Go. For example, with startTime 10 and time frozen at 5, Time.time
 			// 27.5 gives 12.5, shown as 00:12:50.
-			timeCount = Time.time - (float)time - (float)startTime;
+			timeCount = Time.time - time - startTime;
 			min = (int)(timeCount / 60f);
 			sec = (int)(timeCount % 60f);
 			// Hundredths of a second: 12.5 * 100 % 100 = 50.
@@ -399,10 +399,10 @@ public class MyCar : MonoBehaviour
 				timeCounter.text = string.Empty;
 			}
 			// Drag rises with speed. For example, 50 m/s gives 0.2.
-			rigidbody.drag = rigidbody.velocity.magnitude / (float)250;
+			rigidbody.drag = rigidbody.velocity.magnitude / 250;
 			// Engine speed is the average of the front wheels' rpm times the current gear ratio,
 			// because only the front wheels are driven.
-			EngineRPM = (FrontLeftWheel.rpm + FrontRightWheel.rpm) / (float)2 * GearRatio[CurrentGear];
+			EngineRPM = (FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2 * GearRatio[CurrentGear];
 			ShiftGears();
 			if (hasWheelContact)
 			{
@@ -415,8 +415,8 @@ public class MyCar : MonoBehaviour
 			{
 				Music.car_SoundPitch = 4f;
 			}
-			FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 95f / (float)100;
-			FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 95f / (float)100;
+			FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 95f / 100;
+			FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 95f / 100;
 			// Torque is divided by the gear ratio and scaled by Value. For example, 500 / 2 * 1 =
 			// 250. Brake input reverses it.
 			FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Value;
@@ -435,7 +435,7 @@ public class MyCar : MonoBehaviour
 				// drag set above.
 				if (MyCar.carPosition == 76)
 				{
-					if (!(rigidbody.velocity.magnitude <= (float)40))
+					if (!(rigidbody.velocity.magnitude <= 40))
 					{
 						rigidbody.drag = 1.4f;
 					}
@@ -446,7 +446,7 @@ public class MyCar : MonoBehaviour
 				}
 				else if (MyCar.carPosition == 123)
 				{
-					if (!(rigidbody.velocity.magnitude <= (float)30))
+					if (!(rigidbody.velocity.magnitude <= 30))
 					{
 						rigidbody.drag = 1.4f;
 					}
@@ -457,7 +457,7 @@ public class MyCar : MonoBehaviour
 				}
 				else
 				{
-					rigidbody.drag = rigidbody.velocity.magnitude / (float)250;
+					rigidbody.drag = rigidbody.velocity.magnitude / 250;
 				}
 			}
 			if (!displayCarPosition)
@@ -511,9 +511,9 @@ public class MyCar : MonoBehaviour
 	{
 		// For example, a 2048x1536 screen gives a scale of 2 on both axes, so every rect below is
 		// drawn at twice its size.
-		scale.x = (float)Screen.width / originalWidth;
-		scale.y = (float)Screen.height / originalHeight;
-		scale.z = (float)1;
+		scale.x = Screen.width / originalWidth;
+		scale.y = Screen.height / originalHeight;
+		scale.z = 1;
 		// Saved so it can be restored at the end and other GUI drawing is not left scaled.
 		Matrix4x4 matrix = GUI.matrix;
 		GUI.skin = skin;
@@ -524,25 +524,25 @@ public class MyCar : MonoBehaviour
 			AudioListener.pause = false;
 			if (!gameFinished)
 			{
-				GUI.Box(new Rect(scale.x + (float)1, scale.y, (float)1024, (float)768), string.Empty);
+				GUI.Box(new Rect(scale.x + 1, scale.y, 1024, 768), string.Empty);
 				if (PlayerPrefs.GetInt("tranmission") == 0)
 				{
 					// RepeatButton returns true on every frame the button is held, so the car
 					// drives only while it is pressed. On release, Value drops back to 0.
-					if (GUI.RepeatButton(new Rect(scale.x + (float)885, scale.y + (float)570, (float)95, (float)173), string.Empty))
+					if (GUI.RepeatButton(new Rect(scale.x + 885, scale.y + 570, 95, 173), string.Empty))
 					{
 						if (!gameFinished && !MyCar.gamePause)
 						{
-							Value = (float)1;
+							Value = 1;
 						}
 					}
 					else
 					{
-						Value = (float)0;
+						Value = 0;
 					}
 				}
 				GUI.skin = pauseSkin;
-				if (GUI.RepeatButton(new Rect(scale.x - (float)1, scale.y + (float)450, (float)64, (float)64), string.Empty) && !MyCar.gamePause)
+				if (GUI.RepeatButton(new Rect(scale.x - 1, scale.y + 450, 64, 64), string.Empty) && !MyCar.gamePause)
 				{
 					myFxSound.SendMessage("buttonPressed_Menu");
 					myMusic.SendMessage("adjustVolume");
@@ -553,17 +553,17 @@ public class MyCar : MonoBehaviour
 				// While the brake is held, the brake lights turn on, the throttle is reversed, and
 				// automatic mode is suspended. Above 15 m/s with a wheel on the ground, skidding
 				// starts at once and drag jumps to 4.
-				if (GUI.RepeatButton(new Rect(scale.x + (float)35, scale.y + (float)600, (float)95, (float)139), string.Empty))
+				if (GUI.RepeatButton(new Rect(scale.x + 35, scale.y + 600, 95, 139), string.Empty))
 				{
 					if (!gameFinished && !MyCar.gamePause)
 					{
-						brakeLights.SetFloat("_Intensity", Mathf.Abs((float)1));
+						brakeLights.SetFloat("_Intensity", Mathf.Abs(1f));
 						Auto = false;
-						Value = (float)-1;
-						if (hasWheelContact && MyCar.Go && !(rigidbody.velocity.magnitude <= (float)15))
+						Value = -1;
+						if (hasWheelContact && MyCar.Go && !(rigidbody.velocity.magnitude <= 15))
 						{
-							SkiddingScript.skidAt = (float)0;
-							rigidbody.drag = (float)4;
+							SkiddingScript.skidAt = 0;
+							rigidbody.drag = 4;
 						}
 					}
 				}
@@ -571,8 +571,8 @@ public class MyCar : MonoBehaviour
 				{
 					// On release, the lights turn off, the skid threshold goes back to 20, and
 					// automatic mode returns if the stored setting asks for it.
-					brakeLights.SetFloat("_Intensity", Mathf.Abs((float)0));
-					SkiddingScript.skidAt = (float)20;
+					brakeLights.SetFloat("_Intensity", Mathf.Abs(0f));
+					SkiddingScript.skidAt = 20;
 					if (PlayerPrefs.GetInt("tranmission") == 1)
 					{
 						Auto = true;
@@ -581,7 +581,7 @@ public class MyCar : MonoBehaviour
 				GUI.skin = resetSkin;
 				// Reset flips the car upright by clearing the x and z rotation parts, lifts it 0.1
 				// units, and then lines it up with the checkpoint it is heading for.
-				if (GUI.Button(new Rect(scale.x + (float)960, scale.y + (float)450, (float)64, (float)64), string.Empty))
+				if (GUI.Button(new Rect(scale.x + 960, scale.y + 450, 64, 64), string.Empty))
 				{
 					Quaternion rotation = transform.rotation;
 					rotation.z = 0f;
@@ -589,17 +589,17 @@ public class MyCar : MonoBehaviour
 					rotation = transform.rotation;
 					rotation.x = 0f;
 					transform.rotation = rotation;
-					transform.Translate((float)0, 0.1f, (float)0);
+					transform.Translate(0, 0.1f, 0);
 					rigidbody.MoveRotation(checkPointArray[MyCar.currentCheckpoint].transform.rotation);
 				}
-				GUI.Label(new Rect((float)100, (float)42, (float)20, (float)50), LapCount.text);
-				GUI.Label(new Rect((float)110, (float)42, (float)20, (float)50), "/" + PlayerPrefs.GetInt("NumberofLap"));
-				GUI.Label(new Rect((float)920, (float)42, (float)100, (float)50), timeCounter.text);
-				GUI.Label(new Rect((float)100, (float)95, (float)100, (float)50), CarPositionText.text);
+				GUI.Label(new Rect(100, 42, 20, 50), LapCount.text);
+				GUI.Label(new Rect(110, 42, 20, 50), "/" + PlayerPrefs.GetInt("NumberofLap"));
+				GUI.Label(new Rect(920, 42, 100, 50), timeCounter.text);
+				GUI.Label(new Rect(100, 95, 100, 50), CarPositionText.text);
 				GUIStyle speedStyle = new GUIStyle();
 				speedStyle.font = textFont2;
 				speedStyle.normal.textColor = Color.white;
-				GUI.Label(new Rect((float)915, (float)120, (float)10, (float)200), speedKm.text, speedStyle);
+				GUI.Label(new Rect(915, 120, 10, 200), speedKm.text, speedStyle);
 			}
 			else
 			{
@@ -613,16 +613,16 @@ public class MyCar : MonoBehaviour
 				Speedo.game = true;
 				miniCamer.Destroy();
 				GUI.skin = resetSkin;
-				GUI.Box(new Rect((float)0, (float)0, (float)1024, (float)768), string.Empty);
+				GUI.Box(new Rect(0, 0, 1024, 768), string.Empty);
 				GUI.skin = finishSkin;
-				if (GUI.Button(new Rect(scale.x + (float)670, scale.y + (float)150, (float)180, (float)165), "REPLAY"))
+				if (GUI.Button(new Rect(scale.x + 670, scale.y + 150, 180, 165), "REPLAY"))
 				{
 					unlockTracks();
 					CarCamera.gameRunning = false;
 					MyCar.Go = false;
 					Application.LoadLevel(Application.loadedLevel);
 				}
-				if (GUI.Button(new Rect(scale.x + (float)670, scale.y + (float)350, (float)180, (float)165), "MAIN MENU"))
+				if (GUI.Button(new Rect(scale.x + 670, scale.y + 350, 180, 165), "MAIN MENU"))
 				{
 					unlockTracks();
 					CarCamera.gameRunning = false;
@@ -634,59 +634,59 @@ public class MyCar : MonoBehaviour
 				GUI.skin = brakeSkin;
 				// Each row looks up the racer's name from its sorted finish time. StopCar fills
 				// all five slots before it sets gameFinished, so the indexes exist.
-				GUI.Label(new Rect((float)120, (float)192, (float)500, (float)200), newHash[positionArray[0]].ToString());
-				GUI.Label(new Rect((float)120, (float)257, (float)500, (float)200), newHash[positionArray[1]].ToString());
-				GUI.Label(new Rect((float)120, (float)326, (float)500, (float)200), newHash[positionArray[2]].ToString());
-				GUI.Label(new Rect((float)120, (float)393, (float)500, (float)200), newHash[positionArray[3]].ToString());
-				GUI.Label(new Rect((float)120, (float)458, (float)500, (float)200), newHash[positionArray[4]].ToString());
+				GUI.Label(new Rect(120, 192, 500, 200), newHash[positionArray[0]].ToString());
+				GUI.Label(new Rect(120, 257, 500, 200), newHash[positionArray[1]].ToString());
+				GUI.Label(new Rect(120, 326, 500, 200), newHash[positionArray[2]].ToString());
+				GUI.Label(new Rect(120, 393, 500, 200), newHash[positionArray[3]].ToString());
+				GUI.Label(new Rect(120, 458, 500, 200), newHash[positionArray[4]].ToString());
 				// The same min:sec:hundredths formatting as the race clock. For example, 75.37
 				// gives 01:15:37.
 				float raceTime = (float)positionArray[0];
 				int raceMin = (int)(raceTime / 60f);
 				int raceSec = (int)(raceTime % 60f);
 				int raceFraction = (int)(raceTime * 100 % 100f);
-				GUI.Label(new Rect((float)420, (float)192, (float)500, (float)200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
+				GUI.Label(new Rect(420, 192, 500, 200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
 				raceTime = (float)positionArray[1];
 				raceMin = (int)(raceTime / 60f);
 				raceSec = (int)(raceTime % 60f);
 				raceFraction = (int)(raceTime * 100 % 100f);
-				GUI.Label(new Rect((float)420, (float)257, (float)500, (float)200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
+				GUI.Label(new Rect(420, 257, 500, 200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
 				raceTime = (float)positionArray[2];
 				raceMin = (int)(raceTime / 60f);
 				raceSec = (int)(raceTime % 60f);
 				raceFraction = (int)(raceTime * 100 % 100f);
-				GUI.Label(new Rect((float)420, (float)326, (float)500, (float)200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
+				GUI.Label(new Rect(420, 326, 500, 200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
 				raceTime = (float)positionArray[3];
 				raceMin = (int)(raceTime / 60f);
 				raceSec = (int)(raceTime % 60f);
 				raceFraction = (int)(raceTime * 100 % 100f);
-				GUI.Label(new Rect((float)420, (float)393, (float)500, (float)200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
+				GUI.Label(new Rect(420, 393, 500, 200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
 				raceTime = (float)positionArray[4];
 				raceMin = (int)(raceTime / 60f);
 				raceSec = (int)(raceTime % 60f);
 				raceFraction = (int)(raceTime * 100 % 100f);
-				GUI.Label(new Rect((float)420, (float)458, (float)500, (float)200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
+				GUI.Label(new Rect(420, 458, 500, 200), string.Format("{0:00}:{1:00}:{2:00}", raceMin, raceSec, raceFraction));
 				LapCount.text = string.Empty;
 				Alert.text = string.Empty;
 				CarPositionText.text = string.Empty;
 				GUI.skin = trophySkin;
 				if (showTrophy)
 				{
-					GUI.Box(new Rect(scale.x + (float)700, scale.y + (float)456, (float)197, (float)256), string.Empty);
+					GUI.Box(new Rect(scale.x + 700, scale.y + 456, 197, 256), string.Empty);
 				}
 				// The unlock message appears while the next track's flag is still 0. unlockTracks
 				// sets the flag only when REPLAY or MAIN MENU is pressed.
 				if (PlayerPrefs.GetInt("SelectedTrack") == 0 && PlayerPrefs.GetInt("2ndTrack") == 0)
 				{
-					GUI.Label(new Rect(scale.x + (float)600, scale.y + (float)296, (float)500, (float)256), "Desert Track is UnLocked");
+					GUI.Label(new Rect(scale.x + 600, scale.y + 296, 500, 256), "Desert Track is UnLocked");
 				}
 				if (PlayerPrefs.GetInt("SelectedTrack") == 1 && PlayerPrefs.GetInt("3rdTrack") == 0)
 				{
-					GUI.Label(new Rect(scale.x + (float)600, scale.y + (float)296, (float)500, (float)256), "City Track is UnLocked");
+					GUI.Label(new Rect(scale.x + 600, scale.y + 296, 500, 256), "City Track is UnLocked");
 				}
 				if (PlayerPrefs.GetInt("SelectedTrack") == 2 && PlayerPrefs.GetInt("4rdTrack") == 0)
 				{
-					GUI.Label(new Rect(scale.x + (float)600, scale.y + (float)296, (float)500, (float)256), "Sky Track is UnLocked");
+					GUI.Label(new Rect(scale.x + 600, scale.y + 296, 500, 256), "Sky Track is UnLocked");
 				}
 			}
 		}
@@ -699,7 +699,7 @@ public class MyCar : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator resetCar()
 	{
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5);
 		if (!(myCar.rigidbody.rotation.z > 0.1f))
 		{
 			if (myCar.rigidbody.rotation.z >= -0.1f)
@@ -717,7 +717,7 @@ public class MyCar : MonoBehaviour
 		// Boxes the float, so later equality checks use object.Equals.
 		finishedTime = timeCount;
 		poistionDisplay = false;
-		if (AI_Script.RaceFinishTime != (float)0)
+		if (AI_Script.RaceFinishTime != 0)
 		{
 			// Nudging an equal time apart keeps the Hashtable keys below distinct.
 			if (AI_Script.RaceFinishTime == (float)finishedTime || AI_Script.RaceFinishTime == AI_Script1.RaceFinishTime)
@@ -733,7 +733,7 @@ public class MyCar : MonoBehaviour
 			// 0.04 keep the estimates apart from one another.
 			positionArray[0] = timeCount + (checkNumber - AI_Script.position) + 0.01f;
 		}
-		if (AI_Script1.RaceFinishTime != (float)0)
+		if (AI_Script1.RaceFinishTime != 0)
 		{
 			if (AI_Script1.RaceFinishTime == (float)finishedTime)
 			{
@@ -745,7 +745,7 @@ public class MyCar : MonoBehaviour
 		{
 			positionArray[1] = timeCount + (checkNumber - AI_Script1.position) + 0.02f;
 		}
-		if (AI_Script2.RaceFinishTime != (float)0)
+		if (AI_Script2.RaceFinishTime != 0)
 		{
 			if (AI_Script2.RaceFinishTime == (float)finishedTime || AI_Script2.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script2.RaceFinishTime == AI_Script1.RaceFinishTime)
 			{
@@ -757,7 +757,7 @@ public class MyCar : MonoBehaviour
 		{
 			positionArray[2] = timeCount + (checkNumber - AI_Script2.position) + 0.03f;
 		}
-		if (AI_Script3.RaceFinishTime != (float)0)
+		if (AI_Script3.RaceFinishTime != 0)
 		{
 			if (AI_Script3.RaceFinishTime == (float)finishedTime || AI_Script3.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script1.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script2.RaceFinishTime)
 			{
@@ -780,13 +780,13 @@ public class MyCar : MonoBehaviour
 		int brakeFactor = 10000;
 		// A strong force against the velocity slows the car sharply before it is stopped two
 		// seconds later.
-		rigidbody.AddForce((float)(-brakeFactor) * rigidbody.velocity);
-		yield return new WaitForSeconds((float)2);
+		rigidbody.AddForce(-brakeFactor * rigidbody.velocity);
+		yield return new WaitForSeconds(2);
 		gameFinished = true;
 		rigidbody.velocity = Vector3.zero;
 		// The finish screen draws no throttle or brake, so nothing else would take the throttle off.
 		Auto = false;
-		Value = (float)0;
+		Value = 0;
 		// The reward depends on where the player's time lands after sorting: 1500 coins, plus a
 		// win and the trophy, for first place, 700 for second, 500 for third, and 200 otherwise.
 		if (object.Equals(finishedTime, positionArray[0]))
@@ -932,7 +932,7 @@ public class MyCar : MonoBehaviour
 		// Stops the car, waits two seconds, and then moves it to the position held in
 		// checkPoints.playerTransform.
 		transform.rigidbody.velocity = Vector3.zero;
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		transform.position = new Vector3(_originalPosX, _originalPosY, _originalPosZ);
 		transform.position = new Vector3(checkPoints.playerTransform.position.x, checkPoints.playerTransform.position.y, checkPoints.playerTransform.position.z);
 	}
@@ -942,7 +942,7 @@ public class MyCar : MonoBehaviour
 		// Shows the loading spinner, then loads scene index 0 after a zero-length wait.
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 		Application.LoadLevel(0);
 	}
 
@@ -962,23 +962,23 @@ public class MyCar : MonoBehaviour
 		int carNumber = PlayerPrefs.GetInt("CarNumber");
 		if (carNumber == 0)
 		{
-			rigidbody.centerOfMass = new Vector3((float)0, 0.1f, (float)1);
+			rigidbody.centerOfMass = new Vector3(0, 0.1f, 1);
 		}
 		else if (carNumber == 1)
 		{
-			rigidbody.centerOfMass = new Vector3((float)0, (float)0, (float)0);
+			rigidbody.centerOfMass = new Vector3(0, 0, 0);
 		}
 		else if (carNumber == 2)
 		{
-			rigidbody.centerOfMass = new Vector3((float)0, (float)0, (float)0);
+			rigidbody.centerOfMass = new Vector3(0, 0, 0);
 		}
 		else if (carNumber == 3)
 		{
-			rigidbody.centerOfMass = new Vector3((float)1, (float)0, (float)1);
+			rigidbody.centerOfMass = new Vector3(1, 0, 1);
 		}
 		else if (carNumber == 4)
 		{
-			rigidbody.centerOfMass = new Vector3((float)0, (float)0, 0.06f);
+			rigidbody.centerOfMass = new Vector3(0, 0, 0.06f);
 		}
 		else if (carNumber == 5)
 		{
