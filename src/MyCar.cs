@@ -167,10 +167,9 @@ public class MyCar : MonoBehaviour
 	private Hashtable newHash = new Hashtable();
 
 	/// <summary>
-	/// The player's finish time, boxed. object.Equals compares it by value against the sorted
-	/// times.
+	/// The player's finish time. object.Equals compares it by value against the sorted times.
 	/// </summary>
-	private object finishedTime;
+	private float finishedTime;
 
 	private AI_Script AICar;
 
@@ -714,13 +713,12 @@ public class MyCar : MonoBehaviour
 	{
 		displayCarPosition = false;
 		MyCar.carPositionIndicator = 0;
-		// Boxes the float, so later equality checks use object.Equals.
 		finishedTime = timeCount;
 		poistionDisplay = false;
 		if (AI_Script.RaceFinishTime != 0)
 		{
 			// Nudging an equal time apart keeps the Hashtable keys below distinct.
-			if (AI_Script.RaceFinishTime == (float)finishedTime || AI_Script.RaceFinishTime == AI_Script1.RaceFinishTime)
+			if (AI_Script.RaceFinishTime == finishedTime || AI_Script.RaceFinishTime == AI_Script1.RaceFinishTime)
 			{
 				AI_Script.RaceFinishTime += 0.05f;
 			}
@@ -735,7 +733,7 @@ public class MyCar : MonoBehaviour
 		}
 		if (AI_Script1.RaceFinishTime != 0)
 		{
-			if (AI_Script1.RaceFinishTime == (float)finishedTime)
+			if (AI_Script1.RaceFinishTime == finishedTime)
 			{
 				AI_Script1.RaceFinishTime += 0.06f;
 			}
@@ -747,7 +745,7 @@ public class MyCar : MonoBehaviour
 		}
 		if (AI_Script2.RaceFinishTime != 0)
 		{
-			if (AI_Script2.RaceFinishTime == (float)finishedTime || AI_Script2.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script2.RaceFinishTime == AI_Script1.RaceFinishTime)
+			if (AI_Script2.RaceFinishTime == finishedTime || AI_Script2.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script2.RaceFinishTime == AI_Script1.RaceFinishTime)
 			{
 				AI_Script2.RaceFinishTime += 0.07f;
 			}
@@ -759,7 +757,7 @@ public class MyCar : MonoBehaviour
 		}
 		if (AI_Script3.RaceFinishTime != 0)
 		{
-			if (AI_Script3.RaceFinishTime == (float)finishedTime || AI_Script3.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script1.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script2.RaceFinishTime)
+			if (AI_Script3.RaceFinishTime == finishedTime || AI_Script3.RaceFinishTime == AI_Script.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script1.RaceFinishTime || AI_Script3.RaceFinishTime == AI_Script2.RaceFinishTime)
 			{
 				AI_Script3.RaceFinishTime += 0.08f;
 			}
