@@ -164,7 +164,7 @@ public class MyCar : MonoBehaviour
 	/// Maps each finish time to the racer's display name. Keys must be distinct, because
 	/// Hashtable.Add throws on a duplicate.
 	/// </summary>
-	private Hashtable newHash = new Hashtable();
+	private Hashtable racerNames = new Hashtable();
 
 	/// <summary>
 	/// The player's finish time. object.Equals compares it by value against the sorted times.
@@ -179,7 +179,7 @@ public class MyCar : MonoBehaviour
 
 	private AI_Script3 AICar4;
 
-	private MiniCameraScript miniCamer;
+	private MiniCameraScript miniCamera;
 
 	[NonSerialized]
 	public static bool gamePause;
@@ -283,7 +283,7 @@ public class MyCar : MonoBehaviour
 		AICar2 = UnityEngine.Object.FindObjectOfType(typeof(AI_Script1)) as AI_Script1;
 		AICar3 = UnityEngine.Object.FindObjectOfType(typeof(AI_Script2)) as AI_Script2;
 		AICar4 = UnityEngine.Object.FindObjectOfType(typeof(AI_Script3)) as AI_Script3;
-		miniCamer = UnityEngine.Object.FindObjectOfType(typeof(MiniCameraScript)) as MiniCameraScript;
+		miniCamera = UnityEngine.Object.FindObjectOfType(typeof(MiniCameraScript)) as MiniCameraScript;
 		AccelerateVal = 35;
 		// Car numbers not listed keep the EngineTorque set in the inspector.
 		int carNumber = PlayerPrefs.GetInt("CarNumber");
@@ -610,7 +610,7 @@ public class MyCar : MonoBehaviour
 				AICar3.stopCar();
 				AICar4.stopCar();
 				Speedo.game = true;
-				miniCamer.Destroy();
+				miniCamera.Destroy();
 				GUI.skin = resetSkin;
 				GUI.Box(new Rect(0, 0, 1024, 768), string.Empty);
 				GUI.skin = finishSkin;
@@ -633,11 +633,11 @@ public class MyCar : MonoBehaviour
 				GUI.skin = brakeSkin;
 				// Each row looks up the racer's name from its sorted finish time. StopCar fills
 				// all five slots before it sets gameFinished, so the indexes exist.
-				GUI.Label(new Rect(120, 192, 500, 200), newHash[positionArray[0]].ToString());
-				GUI.Label(new Rect(120, 257, 500, 200), newHash[positionArray[1]].ToString());
-				GUI.Label(new Rect(120, 326, 500, 200), newHash[positionArray[2]].ToString());
-				GUI.Label(new Rect(120, 393, 500, 200), newHash[positionArray[3]].ToString());
-				GUI.Label(new Rect(120, 458, 500, 200), newHash[positionArray[4]].ToString());
+				GUI.Label(new Rect(120, 192, 500, 200), racerNames[positionArray[0]].ToString());
+				GUI.Label(new Rect(120, 257, 500, 200), racerNames[positionArray[1]].ToString());
+				GUI.Label(new Rect(120, 326, 500, 200), racerNames[positionArray[2]].ToString());
+				GUI.Label(new Rect(120, 393, 500, 200), racerNames[positionArray[3]].ToString());
+				GUI.Label(new Rect(120, 458, 500, 200), racerNames[positionArray[4]].ToString());
 				// The same min:sec:hundredths formatting as the race clock. For example, 75.37
 				// gives 01:15:37.
 				float raceTime = (float)positionArray[0];
@@ -768,11 +768,11 @@ public class MyCar : MonoBehaviour
 			positionArray[3] = timeCount + (checkNumber - AI_Script3.position) + 0.04f;
 		}
 		positionArray[4] = finishedTime;
-		newHash.Add(positionArray[4], "Player");
-		newHash.Add(positionArray[0], "Bruno");
-		newHash.Add(positionArray[1], "Kasia");
-		newHash.Add(positionArray[2], "Omar");
-		newHash.Add(positionArray[3], "Nell");
+		racerNames.Add(positionArray[4], "Player");
+		racerNames.Add(positionArray[0], "Bruno");
+		racerNames.Add(positionArray[1], "Kasia");
+		racerNames.Add(positionArray[2], "Omar");
+		racerNames.Add(positionArray[3], "Nell");
 		// Ascending sort: the fastest time moves to index 0.
 		positionArray.sort();
 		int brakeFactor = 10000;
