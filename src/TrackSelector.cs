@@ -40,7 +40,7 @@ public class TrackSelector  : MonoBehaviour {
 	
 	private bool bol;
 	
-	private int counter2;
+	private int selectedTrack;
 	private int Lapcounter;
 	public Texture trackTexture1;
 	public Texture trackTexture2;
@@ -63,7 +63,7 @@ public class TrackSelector  : MonoBehaviour {
 		}
 		
 		Lapcounter = PlayerPrefs.GetInt("NumberofLap");
-		counter2 = PlayerPrefs.GetInt("SelectedTrack");
+		selectedTrack = PlayerPrefs.GetInt("SelectedTrack");
 	}
 	
 	// Update is called once per frame
@@ -84,16 +84,14 @@ public class TrackSelector  : MonoBehaviour {
 		GUI.Box(new Rect(0,0,1024,768),string.Empty);
 		
 		
-		int   counter11 = counter2;
-		
-		if(counter11 == 0)
+		if(selectedTrack == 0)
 		{
 			if(GUI.RepeatButton(new Rect(scale.x + 785,scale.y + 620 ,selectBtnTexture.width,selectBtnTexture.height),selectBtnTexture)){
 				selectTracks();		
 				
 			}
 		}
-		else if(counter11 == 1)
+		else if(selectedTrack == 1)
 		{
 			if(PlayerPrefs.GetInt("2ndTrack") == 1)
 			{
@@ -103,7 +101,7 @@ public class TrackSelector  : MonoBehaviour {
 			}
 		}
 		
-		else if(counter11 == 2)
+		else if(selectedTrack == 2)
 		{
 			if(PlayerPrefs.GetInt("3rdTrack") == 1)
 			{
@@ -114,7 +112,7 @@ public class TrackSelector  : MonoBehaviour {
 			}
 		}
 		
-		else if(counter11 == 3){
+		else if(selectedTrack == 3){
 			if(PlayerPrefs.GetInt("4rdTrack") == 1)
 			{
 					if(GUI.RepeatButton(new Rect(scale.x + 785,scale.y + 620 ,selectBtnTexture.width,selectBtnTexture.height),selectBtnTexture)){
@@ -163,7 +161,7 @@ public class TrackSelector  : MonoBehaviour {
 		DisplayTracks();
 		
 
-		if(counter2 != 3){
+		if(selectedTrack != 3){
 		
 			GUI.skin = btnSkin;
 	if(GUI.Button(new Rect(scale.x +700,scale.y + 390,54,64),string.Empty)){
@@ -175,7 +173,7 @@ public class TrackSelector  : MonoBehaviour {
 		
 		}
 		
-		if(counter2 != 0){
+		if(selectedTrack != 0){
 		GUI.skin = btnSkin2;
 		if(GUI.Button(new Rect(scale.x +100,scale.y + 390,54,64),string.Empty)){
 			
@@ -226,7 +224,7 @@ public class TrackSelector  : MonoBehaviour {
 		}
 		
 		
-		if(counter2 == 0){
+		if(selectedTrack == 0){
 			
 			btnStyle.fontSize = 33;
 			GUI.Label(new Rect(scale.x + 5,scale.y + 151,1000,50),"Mountain Valley",btnStyle);
@@ -240,7 +238,7 @@ public class TrackSelector  : MonoBehaviour {
 		}
 		
 		
-		else if(counter2 == 1){
+		else if(selectedTrack == 1){
 			
 			
 			GUI.Label(new Rect(scale.x + 50,scale.y + 145,1000,50),"Desert",btnStyle);
@@ -257,7 +255,7 @@ public class TrackSelector  : MonoBehaviour {
 		
 		}
 		
-		else if(counter2 == 2){
+		else if(selectedTrack == 2){
 			
 			GUI.Label(new Rect(scale.x + 50,scale.y + 145,200,200),"City ",btnStyle);
 				GUI.Label(new Rect(scale.x + 560,scale.y + 530,50,50),PlayerPrefs.GetInt("NumberofLap").ToString());
@@ -275,7 +273,7 @@ public class TrackSelector  : MonoBehaviour {
 			
 		}
 			
-		else if(counter2 == 3){
+		else if(selectedTrack == 3){
 			
 			GUI.Label(new Rect(scale.x + 50,scale.y + 145,200,200),"Sky ",btnStyle);
 				GUI.Label(new Rect(scale.x + 560,scale.y + 530,50,50),PlayerPrefs.GetInt("NumberofLap").ToString());
@@ -296,15 +294,15 @@ public class TrackSelector  : MonoBehaviour {
 	public virtual void ShowNext(){
 		
 		
-		if (counter2 < 3){
-			counter2 ++;
+		if (selectedTrack < 3){
+			selectedTrack ++;
 		}
 	}
 	
 	public virtual void ShowPrevious(){
 		
-		if (counter2 > 0){
-			counter2 --;
+		if (selectedTrack > 0){
+			selectedTrack --;
 		}
 	}
 	
@@ -316,7 +314,7 @@ public class TrackSelector  : MonoBehaviour {
 		
 		PlayerPrefs.SetInt("NumberofLap",Lapcounter);
 		
-		PlayerPrefs.SetInt("SelectedTrack",counter2);
+		PlayerPrefs.SetInt("SelectedTrack",selectedTrack);
 		
 		Application.LoadLevel ("MainMenu");
 	}
