@@ -48,11 +48,11 @@ public class SettingsButton : MonoBehaviour {
 	public int selGridInt = 0;
 	
 	private float slideValue;
-	private bool toggleBool =true;
-	private bool toggleBool2;
+	private bool kmhToggle =true;
+	private bool mphToggle;
 	
-	private bool toggleBool3 =true;
-	private bool toggleBool4;
+	private bool soundOnToggle =true;
+	private bool soundOffToggle;
 	
 	private int xForProgressBar_Music;
 	
@@ -372,31 +372,31 @@ public class SettingsButton : MonoBehaviour {
 				slideValue --;
 		}
 		
-		if(GUI.Toggle(new Rect(250, 300, 64, 36),toggleBool, "Km/h"))
+		if(GUI.Toggle(new Rect(250, 300, 64, 36),kmhToggle, "Km/h"))
 		{
-			toggleBool2 = false;
-			toggleBool = true;
+			mphToggle = false;
+			kmhToggle = true;
 		}
 		
-		if(GUI.Toggle(new Rect(450, 300, 100, 36),toggleBool2, "MPh"))
+		if(GUI.Toggle(new Rect(450, 300, 100, 36),mphToggle, "MPh"))
 		{
 			
-			toggleBool = false;
-			toggleBool2 = true;
+			kmhToggle = false;
+			mphToggle = true;
 		}
 		
 		
-		if(GUI.Toggle(new Rect(250, 400, 100, 36),toggleBool3, "ON"))
+		if(GUI.Toggle(new Rect(250, 400, 100, 36),soundOnToggle, "ON"))
 		{
-			toggleBool4 = false;
-			toggleBool3 = true;
+			soundOffToggle = false;
+			soundOnToggle = true;
 		}
 		
-		if(GUI.Toggle(new Rect(450, 400, 100, 36),toggleBool4, "OFF"))
+		if(GUI.Toggle(new Rect(450, 400, 100, 36),soundOffToggle, "OFF"))
 		{
 			
-			toggleBool3 = false;
-			toggleBool4 = true;
+			soundOnToggle = false;
+			soundOffToggle = true;
 		}
 	}
 	
