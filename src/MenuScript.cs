@@ -57,9 +57,9 @@ public Texture2D  texture;
 
 
 //Car Performance Update Buttons
-private bool updateVisible1  = true;
-private bool updateVisible2  = true;
-private bool updateVisible3  = true;
+private bool accelerationUpdateVisible  = true;
+private bool speedUpdateVisible  = true;
+private bool brakesUpdateVisible  = true;
 
 public virtual void Awake(){
 	
@@ -172,8 +172,6 @@ public virtual void OnGUI () {
 
 public virtual void DisplaySelectedCar(){
 
-    bool bol1 = true;
-
             GUI.Box (new Rect (scale.x-3,0,frameTexture.width,frameTexture.height),backgroundframeTexture ,GUIStyle.none);
 
             if (GUI.RepeatButton (new Rect (scale.x +790,scale.y+ 600, raceBtnTexture.width-150, raceBtnTexture.height), raceBtnTexture)) {
@@ -269,7 +267,7 @@ public virtual void DisplaySelectedCar(){
         
             GUI.skin = updateSkin;
 
-            if(updateVisible1 == bol1)
+            if(accelerationUpdateVisible)
             {
             }
    
@@ -469,41 +467,38 @@ public virtual IEnumerator startIndicator() {
 public virtual void updateBtnsVisible(){
     
     
-    int d = PlayerPrefs.GetInt("CarNumber");
-if(d == 0)
+if(PlayerPrefs.GetInt("CarNumber") == 0)
 {
     if(PlayerPrefs.GetInt("Car1 Acceleration") == 426)
-        updateVisible1 = false;
+        accelerationUpdateVisible = false;
 
     if(PlayerPrefs.GetInt("Car1 Speed") == 426)
-        updateVisible2 = false;
+        speedUpdateVisible = false;
 
     if(PlayerPrefs.GetInt("Car1 Brakes") == 426)
-        updateVisible3 = false;
+        brakesUpdateVisible = false;
 }
-int e = PlayerPrefs.GetInt("CarNumber");
-if(e == 1)
+if(PlayerPrefs.GetInt("CarNumber") == 1)
 {
     if(PlayerPrefs.GetInt("Car2 Acceleration") == 426)
-        updateVisible1 = false;
+        accelerationUpdateVisible = false;
 
     if(PlayerPrefs.GetInt("Car2 Speed") == 426)
-        updateVisible2 = false;
+        speedUpdateVisible = false;
 
     if(PlayerPrefs.GetInt("Car2 Brakes") == 426)
-        updateVisible3 = false;
+        brakesUpdateVisible = false;
 }
-int f = PlayerPrefs.GetInt("CarNumber");
-if(f == 2)
+if(PlayerPrefs.GetInt("CarNumber") == 2)
 {
     if(PlayerPrefs.GetInt("Car3 Acceleration") == 426)
-        updateVisible1 = false;
+        accelerationUpdateVisible = false;
 
     if(PlayerPrefs.GetInt("Car3 Speed") == 426)
-        updateVisible2 = false;
+        speedUpdateVisible = false;
 
     if(PlayerPrefs.GetInt("Car3 Brakes") == 426)
-        updateVisible3 = false;
+        brakesUpdateVisible = false;
 }
 
 }
