@@ -875,11 +875,11 @@ public class MyCar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows lap a and updates the stored clock parts from timeCount.
+	/// Shows the lap number and updates the stored clock parts from timeCount.
 	/// </summary>
-	public virtual void UpDateLap(int a)
+	public virtual void UpDateLap(int lap)
 	{
-		LapCount.text = a.ToString();
+		LapCount.text = lap.ToString();
 		min = (int)(timeCount / 60f);
 		sec = (int)(timeCount % 60f);
 		fraction = (int)(timeCount * 100 % 100f);
@@ -895,10 +895,10 @@ public class MyCar : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionStay(Collision collision)
 	{
-		ContactPoint[] array = collision.contacts;
-		for(int i = 0; i < array.Length; i++)
+		ContactPoint[] contacts = collision.contacts;
+		for(int i = 0; i < contacts.Length; i++)
 		{
-			ContactPoint contactPoint = array[i];
+			ContactPoint contactPoint = contacts[i];
 			if (contactPoint.thisCollider.transform == frontLeftWheel)
 			{
 				hasWheelContact = true;
