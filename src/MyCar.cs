@@ -228,10 +228,6 @@ public class MyCar : MonoBehaviour
 
 	private FXSound myFxSound;
 
-	public MyCar()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// Tilt steering gives no touch input, so the screen would otherwise dim mid-race.
