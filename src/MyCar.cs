@@ -232,7 +232,7 @@ public class MyCar : MonoBehaviour
 	{
 		// Tilt steering gives no touch input, so the screen would otherwise dim mid-race.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		myFxSound = UnityEngine.Object.FindObjectOfType(typeof(FXSound)) as FXSound;
+		myFxSound = FindObjectOfType(typeof(FXSound)) as FXSound;
 		showTrophy = false;
 		print(PlayerPrefs.GetInt("tranmission"));
 		// A stored value of 0 means manual mode, where the accelerate button must be held. Any
@@ -245,7 +245,7 @@ public class MyCar : MonoBehaviour
 		{
 			Auto = true;
 		}
-		myMusic = UnityEngine.Object.FindObjectOfType(typeof(Music)) as Music;
+		myMusic = FindObjectOfType(typeof(Music)) as Music;
 		myMusic.SendMessage("gamePlaySound");
 		myMusic.SendMessage("playCarSound");
 		MyCar.Go = false;
@@ -275,11 +275,11 @@ public class MyCar : MonoBehaviour
 		_originalPosZ = transform.position.z;
 		startTime = (int)Time.time;
 		MyCar.startPos = transform.position;
-		AICar = UnityEngine.Object.FindObjectOfType(typeof(AI_Script)) as AI_Script;
-		AICar2 = UnityEngine.Object.FindObjectOfType(typeof(AI_Script1)) as AI_Script1;
-		AICar3 = UnityEngine.Object.FindObjectOfType(typeof(AI_Script2)) as AI_Script2;
-		AICar4 = UnityEngine.Object.FindObjectOfType(typeof(AI_Script3)) as AI_Script3;
-		miniCamera = UnityEngine.Object.FindObjectOfType(typeof(MiniCameraScript)) as MiniCameraScript;
+		AICar = FindObjectOfType(typeof(AI_Script)) as AI_Script;
+		AICar2 = FindObjectOfType(typeof(AI_Script1)) as AI_Script1;
+		AICar3 = FindObjectOfType(typeof(AI_Script2)) as AI_Script2;
+		AICar4 = FindObjectOfType(typeof(AI_Script3)) as AI_Script3;
+		miniCamera = FindObjectOfType(typeof(MiniCameraScript)) as MiniCameraScript;
 		AccelerateVal = 35;
 		// Car numbers not listed keep the EngineTorque set in the inspector.
 		int carNumber = PlayerPrefs.GetInt("CarNumber");
